@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
-using Scripts.Input;
 using Scripts.Player;
 using Scripts.Player.Movement;
 using Unity.Collections;

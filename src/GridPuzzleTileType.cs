@@ -1,0 +1,5 @@
+public enum GridPuzzleTileType
+{
+	Floor,
+	Wall
+}

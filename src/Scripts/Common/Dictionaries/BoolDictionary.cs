@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace Scripts.Common.Dictionaries
+{
+    [Serializable]
+    public class BoolDictionary : Dictionary<string, bool>
+    {
+    }
+}

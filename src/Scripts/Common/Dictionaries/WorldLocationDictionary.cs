@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using Scripts.Game;
+
+namespace Scripts.Common.Dictionaries
+{
+    [Serializable]
+    public class WorldLocationDictionary : Dictionary<string, WorldLocation>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Scripts.Common.Triggerables
+{
+    public interface ITriggerable
+    {
+        void Trigger();
+
+        bool IsValid();
+    }
+}

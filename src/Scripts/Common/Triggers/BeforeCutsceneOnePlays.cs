@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Scripts.Common.Triggers
+{
+    public class BeforeCutsceneOnePlays : MonoBehaviour
+    {
+    }
+}

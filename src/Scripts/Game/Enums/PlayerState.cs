@@ -1,0 +1,8 @@
+namespace Scripts.Game.Enums
+{
+    public enum PlayerState
+    {
+        Alive,
+        Disabled
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine: the navigation mesh, which here covers everything.
+namespace UnityEngine.AI
+{
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition };
+            return true;
+        }
+    }
+}

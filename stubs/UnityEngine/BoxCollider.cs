@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: a box collider.
+namespace UnityEngine
+{
+    public class BoxCollider : Collider
+    {
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal override Vector3 Extents(Vector3 scale) => Vector3.Scale(size, scale) / 2;
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: editor drawing, which draws nothing here.
+namespace UnityEngine
+{
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: keyboard keys (only those the game names).
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        Escape
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: the slider range of a number field in the inspector.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : PropertyAttribute
+    {
+        public readonly float min, max;
+
+        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+    }
+}
