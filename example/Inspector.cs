@@ -22,7 +22,7 @@ public static class Inspector
         foreach (Component component in gameObject.GetComponents<Component>())
         {
             string state = component is Behaviour behaviour && !behaviour.enabled ? " (disabled)" : "";
-            Console.WriteLine($"  {component.GetType().Name}{state}: " + string.Join(", ", Members(component.GetType()).Select(m => m.name + " = " + Format(m.get(component), 0))));
+            Console.WriteLine($"  {component.GetType().Name}{state}" + string.Concat(Members(component.GetType()).Select((m, i) => (i == 0 ? ": " : ", ") + m.name + " = " + Format(m.get(component), 0))));
         }
     }
 
@@ -44,7 +44,7 @@ public static class Inspector
         {
             bool engine = t.Assembly == typeof(Object).Assembly;
             foreach (FieldInfo field in t.GetFields(Declared))
-                if (!field.IsInitOnly && !field.IsNotSerialized && (field.IsPublic || !engine && field.IsDefined(typeof(SerializeField))))
+                if (!field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute)) && (field.IsPublic || !engine && field.IsDefined(typeof(SerializeField))))
                     yield return (field.Name, field.GetValue);
             if (engine)
                 foreach (PropertyInfo property in t.GetProperties(Declared))
@@ -73,7 +73,7 @@ public static class Inspector
             return value is float number ? number.ToString("0.###") : value.ToString();
         if (value is IEnumerable list)
             return "[" + string.Join(", ", list.Cast<object>().Select(item => Format(item, depth + 1))) + "]";
-        bool plain = type.Attributes.HasFlag(TypeAttributes.Serializable) && type.Assembly != typeof(Object).Assembly
+        bool plain = type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(Object).Assembly
             || type.IsValueType && type.GetMethod("ToString", Type.EmptyTypes).DeclaringType == typeof(ValueType);
         if (!plain || depth > 3)
             return value.ToString();

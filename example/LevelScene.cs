@@ -41,19 +41,18 @@ public static class LevelScene
     {
         Make("InputManager").AddComponent<InputManager>();
         Make("GameState").AddComponent<GameState>();
-        Make("EventSystem", null, Vector3.zero, "EventSystem").AddComponent<EventSystem>();
+        Make("EventSystem", tag: "EventSystem").AddComponent<EventSystem>();
         AudioMixer mixer = new AudioMixer { name = "Mixer" };
         AudioMixerSnapshot startSnap = new AudioMixerSnapshot(mixer, "Start"), cutsceneSnap = new AudioMixerSnapshot(mixer, "Cutscene");
         AudioClip canyonTheme = Assets.Clip("CanyonTheme", 60), chaseTheme = Assets.Clip("ChaseTheme", 60);
 
-        GameObject music = Make("MusicAudioManager", null, Vector3.zero, "MusicAudioManager");
-        AudioSource musicSource = Source(Make("Audio Source 1", music.transform), canyonTheme, true);
-        musicSource.loop = true;
+        GameObject music = Make("MusicAudioManager", tag: "MusicAudioManager");
+        Source(Make("Audio Source 1", music.transform), canyonTheme, true).loop = true;
         Source(Make("Audio Source 2", music.transform), null);
         music.AddComponent<StaticAudioManager>();
 
         // The player.
-        GameObject player = Make("Player", null, Vector3.zero, "Player");
+        GameObject player = Make("Player", tag: "Player");
         CharacterController controller = player.AddComponent<CharacterController>();
         controller.center = new Vector3(0, 0.9f, 0);
         controller.height = 1.8f;
@@ -92,18 +91,18 @@ public static class LevelScene
         Set(camera.AddComponent<CameraBehaviour>(), "minimalZoom", 3f, "maximalZoom", 10f, "detectionWidth", 0.2f);
 
         // The user interface.
-        Make("AbilityUI", null, Vector3.zero, "AbilityUI").AddComponent<AbilityUISelect>();
-        GameObject activeAbilityUI = Make("ActiveAbilityUI", null, Vector3.zero, "ActiveAbilityUI");
+        Make("AbilityUI", tag: "AbilityUI").AddComponent<AbilityUISelect>();
+        GameObject activeAbilityUI = Make("ActiveAbilityUI", tag: "ActiveAbilityUI");
         foreach (string icon in new[] { "Boar", "Leopard", "Monkey" })
             Make(icon, activeAbilityUI.transform).AddComponent<Image>();
 
-        GameObject pauseMenu = Make("PauseMenuUI", null, Vector3.zero, "PauseMenuUI");
+        GameObject pauseMenu = Make("PauseMenuUI", tag: "PauseMenuUI");
         GameObject continueButton = Make("ButtonContinue", pauseMenu.transform);
         continueButton.AddComponent<ButtonContinue>().buttonPressSound = Sounds<AudioManager>(continueButton, Assets.Sound("ButtonPress", 0.3f));
         GameObject exitButton = Make("ButtonExit", pauseMenu.transform);
         exitButton.AddComponent<ButtonExit>();
 
-        GameObject ui = Make("UI", null, Vector3.zero, "UI");
+        GameObject ui = Make("UI", tag: "UI");
         PauseScreenHandler pause = ui.AddComponent<PauseScreenHandler>();
         pause.buttons = new[] { continueButton, exitButton };
         ui.AddComponent<MainMenuLoader>();
@@ -115,7 +114,7 @@ public static class LevelScene
         Set(startCutscene.AddComponent<CallStartCutscene>(), "startSnap", startSnap, "cutsceneSnap", cutsceneSnap);
         startCutscene.AddComponent<VideoPlayer>().clip = Assets.Video("StartCutscene", 8);
 
-        GameObject gameOver = Make("GameOverUI", null, Vector3.zero, "GameOverUI");
+        GameObject gameOver = Make("GameOverUI", tag: "GameOverUI");
         GameObject screen = Make("BG", gameOver.transform);
         screen.AddComponent<Image>().color = new Color(0, 0, 0, 0);
         screen.AddComponent<FadeInAndOutDeathScreen>().halfTransparent = new Color(0, 0, 0, 0.5f);
@@ -131,7 +130,7 @@ public static class LevelScene
         // Checkpoints: the first around the start, the second on the way west to the water.
         CheckPoint("CheckPoint1", Vector3.zero);
         CheckPoint("CheckPoint2", new Vector3(-20, 0, 0));
-        Box(Make("Ground", null, Vector3.zero), new Vector3(0, -0.5f, 0), new Vector3(400, 1, 400), false);
+        Box(Make("Ground"), new Vector3(0, -0.5f, 0), new Vector3(400, 1, 400), false);
 
         // LEDGES, north: a low wall to climb directly and a long high one to hang from and shimmy along.
         GameObject ledges = Make("LEDGES", null, new Vector3(0, 0, 20));
@@ -147,6 +146,7 @@ public static class LevelScene
                 puzzle.textureMap.SetPixel(x, y, x == 2 && y == 2 ? Color.black : Color.white);
         puzzle.textureMap.Apply();
         puzzle.tileSettings = ScriptableObject.CreateInstance<GridPuzzleSettings>();
+        puzzle.tileSettings.name = "GridPuzzleSettings";
         puzzle.tileSettings.settings = new[] {
             new GridPuzzleSetting { brushType = GridPuzzleTileType.Floor, paintColor = Color.white },
             new GridPuzzleSetting { brushType = GridPuzzleTileType.Wall, paintColor = Color.black } };
@@ -202,7 +202,8 @@ public static class LevelScene
 
         // BOAR, south: a sleeping stealth boar with three waypoints; COVER beside the third one.
         GameObject boar = Make("BOAR", null, new Vector3(0, 0, -40));
-        Box(boar, new Vector3(0, 0.5f, 0), Vector3.one, true);
+        // The attack trigger: small, so the player's contact with it starts only in the Attack state.
+        Box(boar, new Vector3(0, 0.5f, 0), new Vector3(0.4f, 1, 0.4f), true);
         boar.AddComponent<NavMeshAgent>().stoppingDistance = 0.2f;
         BoarAnimator(boar);
         Sounds<AudioManager3D>(boar, Assets.Sound("BoarAwaken", 1.5f), Assets.Sound("Passive1", 0.4f, "BoarPassive"), Assets.Sound("Passive2", 0.4f, "BoarPassive"),
@@ -215,7 +216,10 @@ public static class LevelScene
         Waypoint("Waypoint1", waypoints, new Vector3(-4, 0, 0));
         Waypoint("Waypoint2", waypoints, new Vector3(4, 0, 0));
         Waypoint("Waypoint3", waypoints, new Vector3(0, 0, 6));
-        boar.AddComponent<EnemyAI>().startInSleepState = true;
+        EnemyAI enemyAI = boar.AddComponent<EnemyAI>();
+        enemyAI.startInSleepState = true;
+        enemyAI.attackSpeed = 3;
+        enemyAI.attackTurnSpeed = 180;
         Box(Make("COVER", null, new Vector3(0, 0, -30), "Stealth"), new Vector3(0, 1.5f, 0), new Vector3(3, 3, 3), true);
         GameObject stealthMusic = Make("StealthBoarController", null, new Vector3(0, 0, -40));
         Source(stealthMusic, null);
@@ -235,10 +239,11 @@ public static class LevelScene
         boars.chaseStartString = stampede.GetComponent<AudioSource>().clip;
         boars.midPathPoint = new Vector3(-30, 0, -22);
         EnemyBoarBehaviourData boarData = ScriptableObject.CreateInstance<EnemyBoarBehaviourData>();
+        boarData.name = "BoarBehaviourData";
         boarData.speed = 6;
         boarData.animiationSpeed = 1;
-        boarData.attackRange = 1.5f;
-        boarData.stoppingDistance = 2;
+        boarData.attackRange = 2.5f; // beyond the agents' stopping distance of 2, set in EnemyBoarBehaviour.Start
+        boarData.stoppingDistance = 3;
         Set(boars, "behaviourData", boarData, "boarStampedeSound", Assets.Clip("BoarStampede", 6));
 
         // WATER, west; ENDTRIGGER, north-west; and the small scene scripts.
@@ -388,6 +393,7 @@ public static class LevelScene
         LeverInteractable lever = Interactable<LeverInteractable>(name, parent, position);
         lever.triggerList.triggers = triggers;
         lever.leverInteractableData = ScriptableObject.CreateInstance<LeverInteractableData>();
+        lever.leverInteractableData.name = "LeverInteractableData";
         lever.leverInteractableData.audioClip = Assets.Clip("LeverCrank", 0.8f);
         lever.leverInteractableData.shouldRotate = true;
     }
@@ -403,6 +409,7 @@ public static class LevelScene
     static void Hint(GameObject gameObject, string text, bool onlyAppearOnce)
     {
         InteractableHudData data = ScriptableObject.CreateInstance<InteractableHudData>();
+        data.name = gameObject.name + "Hint";
         data.text = text;
         data.textMeshProPrefab = Make("HintTextPrefab", null, new Vector3(0, -50, 0)).AddComponent<TextMeshPro>();
         data.positionOffset = new Vector3(0, 2, 0);

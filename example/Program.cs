@@ -22,13 +22,13 @@ public static class Program
     public static void Main(string[] args)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        Engine.Output += line => Console.WriteLine($"[{Time.time,7:F2}] {line}");
+        Engine.Output += report => Console.WriteLine($"[{Time.time,7:F2}] {report}");
         RegisterScenes();
         SceneManager.LoadScene(args.Length > 0 && args[0] == "level" ? 1 : 0);
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
         {
-            string[] words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
                 continue;
             if (words[0] == "quit")
@@ -82,11 +82,11 @@ public static class Program
         return (IEnumerable<GameObject>)typeof(GameObject).GetProperty("All", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
     }
 
-    // A root GameObject's name, then "/child/grandchild" below it.
-    static GameObject Find(string path)
+    // An object's name (a root's first), then "/child/grandchild" below it.
+    public static GameObject Find(string path)
     {
         string[] parts = path.Split('/', 2);
-        GameObject root = AllObjects().FirstOrDefault(g => g.transform.parent == null && g.name == parts[0]);
+        GameObject root = AllObjects().Where(g => g.name == parts[0]).OrderBy(g => g.transform.parent != null).FirstOrDefault();
         Transform found = root == null || parts.Length == 1 ? root?.transform : root.transform.Find(parts[1]);
         if (found == null)
             throw new Exception("no object " + path);
@@ -103,7 +103,7 @@ public static class Program
         throw new Exception("no clip " + name);
     }
 
-    static void Call(string[] words)
+    public static void Call(string[] words)
     {
         string[] names = words[2].Split('.');
         Component component = Find(words[1]).GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == names[0]);

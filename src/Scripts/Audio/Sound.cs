@@ -19,6 +19,7 @@ namespace Scripts.Audio
             this.source = source;
             source.clip = clip;
             source.loop = loop;
+            source.playOnAwake = false;
         }
 
         public void Play()
