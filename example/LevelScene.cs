@@ -48,7 +48,7 @@ public static class LevelScene
 
         GameObject music = Make("MusicAudioManager", tag: "MusicAudioManager");
         Source(Make("Audio Source 1", music.transform), canyonTheme, true).loop = true;
-        Source(Make("Audio Source 2", music.transform), null);
+        Source(Make("Audio Source 2", music.transform), null).loop = true;
         music.AddComponent<StaticAudioManager>();
 
         // The player.
@@ -98,7 +98,7 @@ public static class LevelScene
 
         GameObject pauseMenu = Make("PauseMenuUI", tag: "PauseMenuUI");
         GameObject continueButton = Make("ButtonContinue", pauseMenu.transform);
-        continueButton.AddComponent<ButtonContinue>().buttonPressSound = Sounds<AudioManager>(continueButton, Assets.Sound("ButtonPress", 0.3f));
+        continueButton.AddComponent<ButtonContinue>().buttonPressSound = Sounds<AudioManager>(Make("PauseMenuSound"), Assets.Sound("ButtonPress", 0.3f)); // not on the button: hiding the menu would cut it
         GameObject exitButton = Make("ButtonExit", pauseMenu.transform);
         exitButton.AddComponent<ButtonExit>();
 

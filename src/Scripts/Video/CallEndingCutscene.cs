@@ -60,6 +60,7 @@ namespace Scripts.Video
         {
             Debug.Log("Calling main menu");
             mainMenuLoader.LoadMainMenu();
+            EndCredits.OnCreditsFinishedHandler -= EndCredits_OnCreditsFinishedHandler;
         }
 
         private void OnDisable()
