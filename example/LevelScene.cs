@@ -151,7 +151,7 @@ public static class LevelScene
             new GridPuzzleSetting { brushType = GridPuzzleTileType.Floor, paintColor = Color.white },
             new GridPuzzleSetting { brushType = GridPuzzleTileType.Wall, paintColor = Color.black } };
         GridPuzzle grid = puzzleObject.AddComponent<GridPuzzle>();
-        grid.columns = grid.rows = 6;
+        grid.columns = grid.rows = grid.mapWidth = grid.mapHeight = 6;
         Boulder("Boulder1", puzzle, new Vector2(1, 1));
         Boulder("Boulder2", puzzle, new Vector2(3, 1));
         Plate("PressurePlate1", puzzle, new Vector2(1, 3));

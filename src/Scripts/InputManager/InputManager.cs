@@ -143,6 +143,11 @@ namespace Scripts.InputManager
 		{
 			if (inputEnabled)
 			{
+				if ((disableInputHorizontal && actions[0][(int)action] == "Horizontal") || (disableInputVertical && actions[0][(int)action] == "Vertical"))
+				{
+					return 0;
+				}
+
 				if (!inverseInputHorizontal && !inverseInputVertical)
 				{
 					float axis = Input.GetAxis(actions[0][(int)action]);
@@ -151,11 +156,6 @@ namespace Scripts.InputManager
 				}
 				else
 				{
-					if ((disableInputHorizontal && actions[0][(int)action] == "Horizontal") || (disableInputVertical && actions[0][(int)action] == "Vertical"))
-					{
-						return 0;
-					}
-
 					if (inverseInputHorizontal || inverseInputVertical)
 					{
 						if (action == InputAction.Horizontal && inverseInputHorizontal && !disableInputHorizontal)
