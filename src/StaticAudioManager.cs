@@ -31,8 +31,15 @@ public class StaticAudioManager : AudioClipTriggerable
         Trigger(clip, 0f);
     }
 
+    /// <summary>
+    /// A clip already playing keeps playing; any other starts on the idle source and fades in.
+    /// </summary>
     public override void Trigger(AudioClip clip, float fadeTime)
     {
+        if (clip == playingSource.clip && playingSource.isPlaying)
+        {
+            return;
+        }
         if (crossfade != null)
         {
             StopCoroutine(crossfade);

@@ -25,6 +25,9 @@ namespace UnityEngine.AI
             return hasTarget = true;
         }
 
+        // A disabled agent is off the mesh and no longer moves.
+        internal override void EngineOnDisable() => velocity = Vector3.zero;
+
         internal override void EngineUpdate()
         {
             Vector3 toTarget = target - transform.position;

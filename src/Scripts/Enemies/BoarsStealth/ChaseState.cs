@@ -59,10 +59,9 @@ namespace Scripts.Enemies.BoarsStealth
         public void GenerateNextSoundTime()
         {
             //Aussuchen wann der nächste Sound abgespielt wird
-            int minTime = (int) enemyAI.TimeBeforeNextAggressiveSound.x * 1000;
-            // The cast binds before the multiply, so only whole seconds count: 2.7 becomes 2000
-            // ms.
-            int maxTime = (int) enemyAI.TimeBeforeNextAggressiveSound.y * 1000;
+            int minTime = (int) (enemyAI.TimeBeforeNextAggressiveSound.x * 1000);
+            // The cast comes after the multiply, so milliseconds count: 2.7 becomes 2700 ms.
+            int maxTime = (int) (enemyAI.TimeBeforeNextAggressiveSound.y * 1000);
 
             // 0 is raised to 1 ms and maxTime is lifted to minTime, so Next never gets an inverted
             // range.

@@ -60,10 +60,10 @@ namespace Scripts.Enemies.BoarsStealth
         public void GenerateNextSoundTime()
         {
             //choose the next passive sound time
-            int minTime = (int) enemyAI.TimeBeforeNextPassiveSound.x * 1000;
-            // The cast truncates before multiplying, so 3.9 s becomes 3000 ms. 0 is raised to 1 ms
+            int minTime = (int) (enemyAI.TimeBeforeNextPassiveSound.x * 1000);
+            // The cast truncates after multiplying, so 3.9 s becomes 3900 ms. 0 is raised to 1 ms
             // and max is lifted to min.
-            int maxTime = (int) enemyAI.TimeBeforeNextPassiveSound.y * 1000;
+            int maxTime = (int) (enemyAI.TimeBeforeNextPassiveSound.y * 1000);
 
             if (minTime == 0)
             {

@@ -72,9 +72,9 @@ namespace Scripts.Enemies.BoarsStealth
         public void GenerateNextSoundTime()
         {
             //Zufallsintervall für den nächsten Sound
-            int minTime = (int) enemyAI.TimeBeforeNextPassiveSound.x * 1000;
-            // Only whole seconds count, since the cast comes before * 1000. 0 becomes 1 ms.
-            int maxTime = (int) enemyAI.TimeBeforeNextPassiveSound.y * 1000;
+            int minTime = (int) (enemyAI.TimeBeforeNextPassiveSound.x * 1000);
+            // Milliseconds count, since the cast comes after * 1000. 0 becomes 1 ms.
+            int maxTime = (int) (enemyAI.TimeBeforeNextPassiveSound.y * 1000);
 
             if (minTime == 0)
             {
