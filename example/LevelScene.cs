@@ -58,8 +58,11 @@ public static class LevelScene
         controller.height = 1.8f;
         controller.radius = 0.3f;
         Animator animator = player.AddComponent<Animator>();
+        animator.AddClipEvent("IsDirectClimbingTrigger", 1f, "DirectClimbEnd");
         animator.AddClipEvent("IsDirectClimbingTrigger", 1f, "STARTTHEFUCKWORKINGFIXSTART");
+        animator.AddClipEvent("ClimbToPlatform", 1.2f, "ClimbToPlatformEnd");
         animator.AddClipEvent("ClimbToPlatform", 1.2f, "STARTTHEFUCKWORKINGFIXSTART");
+        player.AddComponent<ClimbClip>();
         animator.AddClipEvent("HorizontalClimb", 0.4f, "PlayShimmySound", true);
         player.AddComponent<OthliStatistics>();
         player.AddComponent<MovementBehaviour>();
@@ -342,12 +345,12 @@ public static class LevelScene
         Make("RespawnPoint", checkPoint.transform);
     }
 
-    // A solid wall of the given length (along x) and height, with a thin Ledge volume along its top.
+    // A solid wall of the given length (along x) and height, with a thin Ledge volume lying on its top.
     static void LedgeWall(string name, string ledgeName, Transform parent, Vector3 position, float length, float height)
     {
         GameObject wall = Make(name, parent, position);
         Box(wall, new Vector3(0, height / 2, 0), new Vector3(length, height, 1), false);
-        GameObject ledge = Make(ledgeName, wall.transform, new Vector3(0, height - 0.025f, 0), "Ledge");
+        GameObject ledge = Make(ledgeName, wall.transform, new Vector3(0, height + 0.025f, 0), "Ledge");
         Box(ledge, Vector3.zero, new Vector3(length, 0.05f, 1), true);
         ledge.AddComponent<MeshFilter>().mesh = new Mesh();
         ledge.AddComponent<Ledge>();

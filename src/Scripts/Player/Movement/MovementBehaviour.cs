@@ -35,7 +35,8 @@ namespace Scripts.Player.Movement
             bool canMove = !movementDisabled
                 && (GameState.Instance == null || GameState.Instance.GetPlayerState() != PlayerState.Disabled);
             float vertical = canMove ? input.GetAxis(InputAction.Vertical) : 0f;
-            float horizontal = canMove ? input.GetAxis(InputAction.Horizontal) : 0f;
+            // Climbing disables the running speed and takes Horizontal to shimmy, so it turns nothing then.
+            float horizontal = canMove && !statistics.runningSpeed.IsDisabled() ? input.GetAxis(InputAction.Horizontal) : 0f;
 
             transform.Rotate(Vector3.up * (horizontal * statistics.rotationSpeed.GetValue() * Time.deltaTime));
 
