@@ -96,9 +96,9 @@ namespace Scripts.Common.Interactable.Hud
 
         public IEnumerator Deactivate(TextMeshPro textMesh)
         {
-            if (!CanDisappear())
+            while (!CanDisappear())
             {
-                yield break;
+                yield return null;
             }
             
             while(textMesh.alpha > 0)
