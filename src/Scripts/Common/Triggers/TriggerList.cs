@@ -9,7 +9,7 @@ namespace Scripts.Common.Triggers
     [System.Serializable]
     public class TriggerList
     {
-        public Triggerable[] triggers = new Triggerable[0];
+        public Triggerable[] triggers;
 
         /// <summary>
         /// Logs an error naming the owner for each empty or invalid entry.

@@ -32,8 +32,7 @@ namespace Scripts.Player.Movement
         private void Update()
         {
             I_InputManager input = Abstract_InputManager.instance;
-            bool canMove = !movementDisabled
-                && (GameState.Instance == null || GameState.Instance.GetPlayerState() != PlayerState.Disabled);
+            bool canMove = !movementDisabled && GameState.Instance.GetPlayerState() != PlayerState.Disabled;
             float vertical = canMove ? input.GetAxis(InputAction.Vertical) : 0f;
             // Climbing disables the running speed and takes Horizontal to shimmy, so it turns nothing then.
             float horizontal = canMove && !statistics.runningSpeed.IsDisabled() ? input.GetAxis(InputAction.Horizontal) : 0f;
