@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: an animator that keeps its parameters and, in place of clips'
-// animation events, sends the methods the host tells it about some time after a parameter or state.
+// Stand-in for the Unity engine: an animator that keeps its parameters and sends the host's clip events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +8,6 @@ namespace UnityEngine
         // Lists (not dictionaries), so that Instantiate gives a clone lists of its own.
         private readonly List<(string name, float value)> parameters = new List<(string, float)>();
         private readonly List<(string key, float time, string method, bool repeat, float elapsed)> clipEvents = new List<(string, float, string, bool, float)>();
-        private string state;
 
         public void SetBool(string name, bool value) => Set(name, value ? 1f : 0f, false);
         public void SetFloat(string name, float value) => Set(name, value, false);
@@ -17,17 +15,11 @@ namespace UnityEngine
         public bool GetBool(string name) => GetFloat(name) != 0f;
         public float GetFloat(string name) => parameters.Find(p => p.name == name).value;
 
-        public void Play(string stateName)
+        // Stand-in only: in place of a clip's animation event, `method` is sent to this object `time` scaled
+        // seconds after `parameter` is set (trigger, true, nonzero); with `repeat` every `time` while it stays so.
+        public void AddClipEvent(string parameter, float time, string method, bool repeat = false)
         {
-            state = stateName;
-            Begin(stateName);
-        }
-
-        // Stand-in only: `method` is sent to this object `time` scaled seconds after `parameterOrState`
-        // is set (trigger, true, nonzero) or played; with `repeat` every `time` while it stays so.
-        public void AddClipEvent(string parameterOrState, float time, string method, bool repeat = false)
-        {
-            clipEvents.Add((parameterOrState, time, method, repeat, -1f));
+            clipEvents.Add((parameter, time, method, repeat, -1f));
         }
 
         private void Set(string name, float value, bool trigger)
@@ -51,12 +43,12 @@ namespace UnityEngine
                 var clipEvent = clipEvents[i];
                 if (clipEvent.elapsed < 0f) continue;
                 clipEvent.elapsed += Time.deltaTime;
-                bool still = clipEvent.key == state || GetFloat(clipEvent.key) != 0f;
+                bool still = GetFloat(clipEvent.key) != 0f;
                 bool fire = clipEvent.elapsed >= clipEvent.time && (still || !clipEvent.repeat);
                 if (fire) clipEvent.elapsed = clipEvent.repeat ? clipEvent.elapsed - clipEvent.time : -1f;
                 if (clipEvent.repeat && !still) clipEvent.elapsed = -1f;
                 clipEvents[i] = clipEvent;
-                if (fire) gameObject.SendMessage(clipEvent.method, null, SendMessageOptions.DontRequireReceiver);
+                if (fire) gameObject.SendMessage(clipEvent.method, null);
             }
         }
     }

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: an RGBA colour with byte channels.
-using System;
-
 namespace UnityEngine
 {
     public struct Color32
@@ -10,7 +8,5 @@ namespace UnityEngine
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        public static implicit operator Color32(Color c) => new Color32(B(c.r), B(c.g), B(c.b), B(c.a));
-        static byte B(float f) => (byte)MathF.Round(Mathf.Clamp01(f) * 255);
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         private readonly IEnumerator routine;

@@ -99,13 +99,11 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        // The stand-in's SendMessage, as animation events and trigger messages use it (no receiver needed).
+        internal void SendMessage(string methodName, object value)
         {
             if (!activeInHierarchy) return;
-            bool received = false;
-            foreach (MonoBehaviour m in GetComponents<MonoBehaviour>()) received |= Messages.Send(m, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            foreach (MonoBehaviour m in GetComponents<MonoBehaviour>()) Messages.Send(m, methodName, value);
         }
     }
 }

@@ -22,14 +22,13 @@ namespace UnityEngine
             return cache[(type, name, withArgument)] = found;
         }
 
-        // Calls the named method (0 or 1 parameter) if the target has one; true if it had.
-        internal static bool Send(object target, string name, object argument = null)
+        // Calls the named method (0 or 1 parameter) if the target has one.
+        internal static void Send(object target, string name, object argument = null)
         {
             MethodInfo m = Find(target.GetType(), name, argument != null);
-            if (m == null) return false;
+            if (m == null) return;
             try { m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { argument }); }
             catch (TargetInvocationException e) { ReportException(e.InnerException); }
-            return true;
         }
 
         // Like the engine, an exception in a script is logged and the loop goes on.

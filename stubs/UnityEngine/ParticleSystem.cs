@@ -11,9 +11,9 @@ namespace UnityEngine
 
         public MainModule main => new MainModule(this);
 
-        public void Play(bool withChildren = true)
+        public void Play()
         {
-            foreach (ParticleSystem system in Systems(withChildren)) system.isPlaying = true;
+            foreach (ParticleSystem system in Systems(true)) system.isPlaying = true;
         }
 
         public void Stop(bool withChildren = true, ParticleSystemStopBehavior stopBehavior = ParticleSystemStopBehavior.StopEmitting)

@@ -8,10 +8,10 @@ namespace UnityEngine
     {
         static List<(Collider a, Collider b)> touching = new List<(Collider a, Collider b)>();
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity) =>
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) =>
             Raycast(origin, direction, out _, maxDistance);
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             List<RaycastHit> hits = Cast(origin, Vector3.zero, direction, maxDistance);
             hitInfo = hits.OrderBy(h => h.distance).FirstOrDefault();
@@ -19,7 +19,7 @@ namespace UnityEngine
         }
 
         // The box keeps its world-axis orientation; hits come nearest first.
-        public static RaycastHit[] BoxCastAll(Vector3 center, Vector3 halfExtents, Vector3 direction, Quaternion orientation, float maxDistance = float.PositiveInfinity) =>
+        public static RaycastHit[] BoxCastAll(Vector3 center, Vector3 halfExtents, Vector3 direction, Quaternion orientation, float maxDistance) =>
             Cast(center, halfExtents, direction, maxDistance).OrderBy(h => h.distance).ToArray();
 
         // Sweeps a box (a point when half is zero) from origin; a collider that contains origin is not hit.
@@ -85,8 +85,8 @@ namespace UnityEngine
 
         static void Send(string message, (Collider a, Collider b) pair)
         {
-            pair.a.gameObject.SendMessage(message, pair.b, SendMessageOptions.DontRequireReceiver);
-            pair.b.gameObject.SendMessage(message, pair.a, SendMessageOptions.DontRequireReceiver);
+            pair.a.gameObject.SendMessage(message, pair.b);
+            pair.b.gameObject.SendMessage(message, pair.a);
         }
 
         internal static void ResetState() { touching.Clear(); }

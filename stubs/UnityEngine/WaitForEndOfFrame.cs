@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: a coroutine wait until the end of the frame.
 namespace UnityEngine
 {
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: a coroutine wait until after the next FixedUpdate.
 namespace UnityEngine
 {
-    public sealed class WaitForFixedUpdate : YieldInstruction
+    public sealed class WaitForFixedUpdate
     {
     }
 }

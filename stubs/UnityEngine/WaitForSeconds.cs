@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: a coroutine wait of some seconds of scaled time.
 namespace UnityEngine
 {
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 

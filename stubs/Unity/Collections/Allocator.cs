@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: Unity.Collections. The game only names the namespace, and a
-// namespace reaches another assembly only through a type in it, hence this internal one.
+// Stand-in for the Unity engine: Unity.Collections, only named by the game (a type makes the namespace).
 namespace Unity.Collections
 {
     internal enum Allocator { }

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: an agent that walks straight to its destination (the NavMesh
-// covers everything), turning toward where it goes.
+// Stand-in for the Unity engine: an agent that walks and turns straight toward its destination.
 using System;
 
 namespace UnityEngine.AI

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: loads the build's scenes, which the host registers with the code that builds them.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 
 namespace UnityEngine.SceneManagement
@@ -9,7 +8,6 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         private static readonly Dictionary<int, (Scene scene, Action build)> scenes = new Dictionary<int, (Scene, Action)>();
-        private static Scene active;
         private static AsyncOperation loading;
         private static int loadingIndex;
 
@@ -17,11 +15,8 @@ namespace UnityEngine.SceneManagement
 
         public static void RegisterScene(int buildIndex, string path, Action build)
         {
-            var scene = new Scene { name = Path.GetFileNameWithoutExtension(path), path = path, buildIndex = buildIndex };
-            scenes[buildIndex] = (scene, build);
+            scenes[buildIndex] = (new Scene { path = path }, build);
         }
-
-        public static Scene GetActiveScene() { return active; }
 
         public static void LoadScene(int sceneBuildIndex) { Activate(sceneBuildIndex); }
 
@@ -51,7 +46,6 @@ namespace UnityEngine.SceneManagement
         {
             (Scene scene, Action build) = scenes[buildIndex];
             foreach (GameObject g in GameObject.All.Where(g => g.transform.parent == null && !g.keepOnLoad)) Engine.DestroyNow(g);
-            active = scene;
             Engine.BeginSceneBuild();
             build();
             Engine.EndSceneBuild();
@@ -62,7 +56,6 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             scenes.Clear();
-            active = default(Scene);
             loading = null;
             sceneLoaded = null;
         }

@@ -9,7 +9,6 @@ namespace UnityEngine.Video
 
         public VideoClip clip;
         public bool playOnAwake = true;
-        public bool isLooping;
         public double time;
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
@@ -43,8 +42,7 @@ namespace UnityEngine.Video
             time += Time.deltaTime;
             if (time < clip.length) return;
             Engine.Report("Video " + gameObject.name + ": end " + clip.name);
-            if (isLooping) time = clip.length > 0 ? time % clip.length : 0;
-            else Stop();
+            Stop();
             loopPointReached?.Invoke(this);
         }
     }
