@@ -37,7 +37,15 @@ public class Boulder : GridPuzzleObject
 		Quaternion toPuzzle = Quaternion.Inverse(puzzle.transform.rotation);
 		Vector3 facing = toPuzzle * player.forward;
 		Vector3 away = toPuzzle * (transform.position - player.position);
-		Vector2 step = Mathf.Abs(facing.x) > Mathf.Abs(facing.z)
+		bool alongX = Mathf.Abs(facing.x) > Mathf.Abs(facing.z);
+
+		// Only a boulder ahead of the player on that axis answers, not one beside or behind it.
+		if (alongX != Mathf.Abs(away.x) > Mathf.Abs(away.z) || (alongX ? facing.x * away.x : facing.z * away.z) <= 0)
+		{
+			return;
+		}
+
+		Vector2 step = alongX
 			? new Vector2(away.x > 0 ? -1 : 1, 0)
 			: new Vector2(0, away.z > 0 ? -1 : 1);
 

@@ -65,6 +65,24 @@ public class PuzzleTests
 	}
 
 	[Fact]
+	public void OnlyTheBoulderAheadOfThePlayerMovesAwayFromIt()
+	{
+		World.Load(1);
+		World.Get<OthliStatistics>("Player").activeAbility = Ability.AbilityType.BoulderPushing;
+
+		// Between the boulders, within reach of both: facing +z, neither is ahead.
+		PushFrom(30.5f, 31.3f);
+		Assert.Equal(new Vector2(1, 1), Boulder(1).objectPosition);
+		Assert.Equal(new Vector2(3, 1), Boulder(2).objectPosition);
+
+		// Facing +x: Boulder1 is ahead and goes one tile away; Boulder2 is behind.
+		World.Find("Player").transform.rotation = Quaternion.Euler(0, 90, 0);
+		PushFrom(30.5f, 31.3f);
+		Assert.Equal(new Vector2(0, 1), Boulder(1).objectPosition);
+		Assert.Equal(new Vector2(3, 1), Boulder(2).objectPosition);
+	}
+
+	[Fact]
 	public void EdgeWallAndOccupiedTilesRefuseAMove()
 	{
 		World.Load(1);
