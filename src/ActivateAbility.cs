@@ -21,6 +21,7 @@ public class ActivateAbility : MonoBehaviour
 	public Ability[] abilities;
 
 	private Coroutine slowRoutine;
+	private Coroutine speedUpRoutine;
 	public float slowedTimeSpeed = 0.2f;
 	public float slowedTimeSpeedTime = 0.1f;
 
@@ -79,6 +80,11 @@ public class ActivateAbility : MonoBehaviour
 			abilityUI.SetActive(true);
 			cameraBehaviour.disabled = true;
 
+			if (speedUpRoutine != null)
+			{
+				StopCoroutine(speedUpRoutine);
+			}
+
 			// Start SlowTime Coroutine and save it in a variable
 			slowRoutine = StartCoroutine(SlowTime(1f, slowedTimeSpeed, slowedTimeSpeedTime));
 			audioManager.PlaySound("AbilityMenu");
@@ -95,7 +101,7 @@ public class ActivateAbility : MonoBehaviour
                 StopCoroutine(slowRoutine);
             }
 
-            StartCoroutine(SpeedUpTime(slowedTimeSpeed, 1f, slowedTimeSpeedTime));
+            speedUpRoutine = StartCoroutine(SpeedUpTime(slowedTimeSpeed, 1f, slowedTimeSpeedTime));
 
 			int index = System.Array.IndexOf(abilities, activeAbility);
 			// Selection is one-based, so 0 gives -1 and deactivates the current ability. Equal
@@ -157,6 +163,11 @@ public class ActivateAbility : MonoBehaviour
 				activeAbility.Deactivate();
 				activeAbility = null;
 
+				if (abilityTimer != null)
+				{
+					StopCoroutine(abilityTimer);
+				}
+
 				foreach (var ui in activeAbilityUI)
 				{
 					ui.SetActive(false);
@@ -212,5 +223,10 @@ public class ActivateAbility : MonoBehaviour
 
 		activeAbility.Deactivate();
 		activeAbility = null;
+
+		foreach (var ui in activeAbilityUI)
+		{
+			ui.SetActive(false);
+		}
 	}
 }

@@ -21,8 +21,8 @@ public class FlyMode : MonoBehaviour
         currentCheatCodeIndex = 0;
         cheatsEnabled = false;
 
-        // Checkpoints are gathered once at start, so ones created later are not cycled, and an
-        // empty scene makes the teleport fail.
+        // Checkpoints are gathered once at start, so ones created later are not cycled, and in
+        // a scene without any the teleport does nothing.
         checkpoints = GameObject.FindGameObjectsWithTag("CheckPoint");
     }
 
@@ -44,7 +44,7 @@ public class FlyMode : MonoBehaviour
             {
                 transform.Translate(Vector3.forward * 2);
             }
-            if(Input.GetKeyDown("p"))
+            if(Input.GetKeyDown("p") && checkpoints.Length > 0)
             {
                 // Cycles through checkpoints in the order found, placing the player one unit above
                 // each RespawnPoint child and wrapping to the first after the last.

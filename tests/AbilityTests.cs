@@ -99,6 +99,12 @@ public class AbilityTests
 		Assert.Equal(Ability.AbilityType.None, Stats.activeAbility);
 		Assert.Equal(new[] { 2f }, Stats.jumpHeight.multipliers);
 		Assert.False(World.Find("ActiveAbilityUI/Monkey").activeSelf);
+
+		// Leopard Dash's timer ends with it.
+		Choose("Ability2");
+		Choose(null);
+		World.Run(5f);
+		Assert.DoesNotContain(World.Log, line => line.Contains("Exception"));
 	}
 
 	[Fact]

@@ -77,6 +77,18 @@ public class ClimbingTests
 	}
 
 	[Fact]
+	public void AutoClimbWithShiftGrabsWhileRunIsHeld()
+	{
+		Climber(4);
+		World.Get<Climbing.Climbing>("Player").autoClimbWithShift = true;
+		World.Run(0.5f);
+		Assert.False(Hanging());
+		Input.SetButton("Run", true);
+		World.Run(0.5f);
+		Assert.True(Hanging());
+	}
+
+	[Fact]
 	public void ShimmyingStopsWhereNoLedgeContinues()
 	{
 		Transform player = Climber(4);

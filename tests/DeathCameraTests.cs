@@ -79,6 +79,18 @@ public class DeathCameraTests
 	}
 
 	[Fact]
+	public void CameraEasesOnlyItsHeightWhileThePlayerJumps()
+	{
+		World.Load(1);
+		Transform camera = World.Find("CAMERA").transform;
+		float y = camera.position.y;
+		World.Tap("Jump");
+		World.Run(0.2f);
+		Assert.True(camera.position.y > y);
+		Assert.Equal(-5, camera.position.z, 3);
+	}
+
+	[Fact]
 	public void BlockingOffsetPullsInOnlyWhenAllThreeRaysHit()
 	{
 		World.Load(1);

@@ -42,6 +42,27 @@ public class InputTests
 		manager.disableInputHorizontal = true;
 		Assert.Equal(0f, MoveRightStep());
 		Assert.Equal(0.5f, manager.GetAxis(InputAction.Vertical));
+
+		// Movement inversion leaves the mouse alone.
+		manager.inverseInputHorizontal = true;
+		Input.SetAxis("MouseX", 0.5f);
+		Engine.Step(1f / 60f);
+		Assert.Equal(0.5f, manager.GetAxis(InputAction.MouseX));
+		Assert.Equal(0.5f, manager.GetAxisRaw(InputAction.MouseX));
+
+		// A manager that replaces a destroyed one takes over, and disables the axis it maps.
+		Object.Destroy(manager.gameObject);
+		Engine.Step(1f / 60f);
+		GameObject next = new GameObject("Next");
+		next.SetActive(false);
+		InputManager remapped = next.AddComponent<InputManager>();
+		remapped.horizontalAxis = "DPadHorizontal";
+		remapped.disableInputHorizontal = true;
+		next.SetActive(true);
+		Assert.True(remapped.isEnabled);
+		Input.SetAxis("DPadHorizontal", 1);
+		Engine.Step(1f / 60f);
+		Assert.Equal(0f, remapped.GetAxis(InputAction.Horizontal));
 	}
 
 	[Fact]

@@ -239,7 +239,7 @@ namespace Climbing
                     // expired; with plain autoClimb only the cooldown matters; otherwise the climb
                     // button is required. CanGrabLedge runs last so it is skipped when the input
                     // test fails, though it also refreshes the ledge hit points used below.
-                    if ( (autoClimbWithShift ? autoClimb && input.GetButton(run) && autoClimbCooldownTimer <= 0 : autoClimb ? true && autoClimbCooldownTimer <= 0 : input.GetButton(climb)) && CanGrabLedge())
+                    if ( (autoClimbWithShift ? input.GetButton(run) && autoClimbCooldownTimer <= 0 : autoClimb ? true && autoClimbCooldownTimer <= 0 : input.GetButton(climb)) && CanGrabLedge())
 					{
                         if (!canClimbWhileInAir && !movement.IsGrounded()) {
                             return;
@@ -475,8 +475,8 @@ namespace Climbing
 			LetGo();
 			// Turns the player 180 degrees to face away from the wall before pushing them forward.
 			transform.rotation *= Quaternion.Euler(0, 180, 0);
-			movement.AddForwardsForce(verticalJumpVelocity);
-			movement.SetCurrentGravityForce(horizontalJumpVelocity);
+			movement.AddForwardsForce(horizontalJumpVelocity);
+			movement.SetCurrentGravityForce(verticalJumpVelocity);
 		}
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Scripts.InputManager
 		{
 			base.Awake();
 
-			if (instance != null)
+			if ((Abstract_InputManager)instance != null)
 			{
 				isEnabled = false;
 				return;
@@ -143,7 +143,7 @@ namespace Scripts.InputManager
 		{
 			if (inputEnabled)
 			{
-				if ((disableInputHorizontal && actions[0][(int)action] == "Horizontal") || (disableInputVertical && actions[0][(int)action] == "Vertical"))
+				if ((disableInputHorizontal && action == InputAction.Horizontal) || (disableInputVertical && action == InputAction.Vertical))
 				{
 					return 0;
 				}
@@ -191,7 +191,7 @@ namespace Scripts.InputManager
 						if (inverseInputHorizontal || inverseInputVertical)
 						{
 							float axis = Input.GetAxis(actions[0][(int)action]);
-							axis = axis * -1f;
+							axis = axis * 1f;
 							return axis;
 						}
 						else if (!inverseInputHorizontal || !inverseInputVertical)
@@ -245,7 +245,7 @@ namespace Scripts.InputManager
 				if (inverseInputHorizontal || inverseInputVertical)
 				{
 					float axis = Input.GetAxisRaw(actions[0][(int)action]);
-					axis = axis * -1f;
+					axis = axis * 1f;
 					return axis;
 				}
 				else if (!inverseInputHorizontal || !inverseInputVertical)

@@ -20,6 +20,11 @@ namespace Scripts.Particles
 			SetupParticleSystems();
 		}
 
+		void OnDestroy()
+		{
+			PlayerDeathManager.OnDeath -= StopTrigger;
+		}
+
 		private void SetupParticleSystems()
 		{
 			particleSystems = GetComponents<ParticleSystem>();

@@ -30,6 +30,11 @@ namespace Scripts.Common.Interactable
             SetupParticleSystems();
         }
 
+        private void OnDestroy()
+        {
+            PlayerDeathManager.OnDeath -= PlayerDeathManager_OnDeath;
+        }
+
         private void SetupParticleSystems()
         {
             // Every child system starts stopped, so the torch begins unlit and the first system

@@ -91,11 +91,16 @@ namespace Scripts.Player.CameraSpace
 
             //For a bette Object detection we need a pointer that saves the original Camerapositions.
             orignalCamerapointer = new GameObject("Original Camera Pointer");
-            // The pointer is parented like this object and survives scene loads. It is only used
-            // for its forward direction in GetBlockingOffset.
+            // The pointer is parented like this object and survives scene loads until this behaviour
+            // is destroyed. It is only used for its forward direction in GetBlockingOffset.
             orignalCamerapointer.transform.parent = this.transform.parent;
             DontDestroyOnLoad(orignalCamerapointer);
 
+        }
+
+        private void OnDestroy()
+        {
+            Destroy(orignalCamerapointer);
         }
 
         private void Update()
@@ -150,7 +155,7 @@ namespace Scripts.Player.CameraSpace
             // Only the height eases toward the target, closing a fifth of the gap each physics
             // step, while x and z were snapped on the line above. Vertical movement smooths out;
             // orbiting follows the mouse directly.
-            targetCamera.transform.position = Vector3.Slerp(targetCamera.transform.position, new Vector3(targetCamera.transform.position.x, needsToBe.y, targetCamera.transform.position.z), .2f);
+            targetCamera.transform.position = Vector3.Lerp(targetCamera.transform.position, new Vector3(targetCamera.transform.position.x, needsToBe.y, targetCamera.transform.position.z), .2f);
 
             targetCamera.transform.LookAt(headPointer.position);
 
