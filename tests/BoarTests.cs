@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Scripts.Enemies.Boars;
 using Scripts.Enemies.BoarsStealth;
 using Scripts.Player.Movement;
 using UnityEngine;
@@ -99,12 +100,20 @@ public class BoarTests
 		Transform player = World.Find("Player").transform;
 		Transform[] boars = { World.Find("STAMPEDE/StampedeBoar1").transform, World.Find("STAMPEDE/StampedeBoar2").transform };
 		Vector3[] starts = { boars[0].position, boars[1].position };
+		// Idle boars do not kill.
+		player.position = starts[0] + Vector3.forward;
+		World.Run(0.2f);
+		Assert.False(Dead());
+		player.position = Vector3.zero;
 		Program.Call(new[] { "call", "STAMPEDE", "EnemyBoarsController.StartChasing" });
+		Vector3 midPathPoint = World.Get<EnemyBoarsController>("STAMPEDE").midPathPoint;
+		float toMidPathPoint = float.PositiveInfinity;
 		// The controller checks in Update the distances the agents reached in the frame before.
 		float distance = 0f;
 		for (int i = 0; i < 900; i++)
 		{
 			distance = Mathf.Min(Vector3.Distance(boars[0].position, player.position), Vector3.Distance(boars[1].position, player.position));
+			toMidPathPoint = Mathf.Min(toMidPathPoint, Vector3.Distance(boars[0].position, midPathPoint));
 			Engine.Step(1f / 60f);
 			if (Dead())
 				break;
@@ -112,6 +121,7 @@ public class BoarTests
 		}
 		Assert.True(Dead());
 		Assert.InRange(distance, 2f, 2.5f);
+		Assert.True(toMidPathPoint <= 2f);
 		StaticAudioManager music = World.Get<StaticAudioManager>("MusicAudioManager");
 		Assert.Equal("CanyonTheme", music.GetPlayingAudioSource().clip.name);
 
@@ -124,5 +134,10 @@ public class BoarTests
 		Assert.False(Dead());
 		Assert.Equal(starts[0], boars[0].position);
 		Assert.Equal(starts[1], boars[1].position);
+
+		// A boar left without a target stands still.
+		boars[0].GetComponent<EnemyBoarBehaviour>().SetTarget(null);
+		World.Run(0.1f);
+		Assert.DoesNotContain(World.Log, line => line.Contains("Exception"));
 	}
 }

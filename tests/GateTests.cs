@@ -1,4 +1,5 @@
 using System.Linq;
+using Scripts.Common.Interactable;
 using Scripts.Puzzles.Gate;
 using TMPro;
 using UnityEngine;
@@ -102,6 +103,12 @@ public class GateTests
 		Assert.True(leopard.unlocked);
 		Assert.True(World.Get<ParticleSystem>("FLAMES/LeopardFlame/ToonBeaconFlames").isPlaying);
 		Assert.Equal(1, Count("LeopardFlame: play ignite"));
+
+		World.Get<ActivateLeopardFlame>("FLAMES/LeopardFlame").canTurnOff = true;
+		World.Tap("Interact");
+		Assert.False(World.Get<ParticleSystem>("FLAMES/LeopardFlame/ToonBeaconFlames").isPlaying);
+		World.Tap("Interact");
+		Assert.True(World.Get<ParticleSystem>("FLAMES/LeopardFlame/ToonBeaconFlames").isPlaying);
 	}
 
 	[Fact]

@@ -85,6 +85,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
+        public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentInChildren<T>(); }
+
         public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>(GetComponents<T>());

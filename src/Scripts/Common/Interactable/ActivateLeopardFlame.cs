@@ -30,13 +30,14 @@ namespace Scripts.Common.Interactable
 
         private void SetupParticleSystems()
         {
-            particles = flame.GetComponentInChildren<ParticleSystem>();
+            particles = flame.GetComponentInChildren<ParticleSystem>(true);
         }
 
         private void StartParticles()
         {
-            // Lighting activates the flame object instead of calling Play.
+            // Lighting activates the flame object, and plays it again after it was put out.
             flame.SetActive(true);
+            particles.Play();
         }
 
         private void StopParticles()

@@ -47,6 +47,7 @@ namespace Scripts.Common.Interactable
                     if (sphereCollider == null)
                     {
                         Debug.LogError("The collider type must be set to be equal to the uppermost component type on the following object: " + this.transform.name);
+                        break;
                     }
                     sphereCollider.isTrigger = true;
                     sphereCollider.radius = radius;
@@ -56,6 +57,7 @@ namespace Scripts.Common.Interactable
                     if(boxCollider == null)
                     {
                         Debug.LogError("The collider type must be set to be equal to the uppermost component type on the following object: " + this.transform.name);
+                        break;
                     }
                     boxCollider.isTrigger = true;
                     boxCollider.size = new Vector3(radius, radius, radius);
@@ -65,6 +67,7 @@ namespace Scripts.Common.Interactable
                     if (capsCollider == null)
                     {
                         Debug.LogError("The collider type must be set to be equal to the uppermost component type on the following object: " + this.transform.name);
+                        break;
                     }
                     // Only the capsule's radius is set; its height keeps its inspector value.
                     capsCollider.radius = radius;

@@ -53,12 +53,14 @@ namespace Scripts.Enemies.Boars
         // Update is called once per frame
         void FixedUpdate()
         {
-            // Does nothing until SetBehaviourData has been given a non-null asset.
-            if (behaviourData != null)
+            // Does nothing until SetBehaviourData has been given a non-null asset and a target is set.
+            if (behaviourData != null && target != null)
             {
-                // Once a target is set, this replaces the mid-path destination from StartChasing
-                // on the next physics step.
-                if (target != null && agent.enabled)
+                // The boar runs to the mid-path destination from StartChasing first, and follows
+                // the target once it came within stopping distance of it.
+                if (agent.enabled && Vector3.Distance(transform.position, midPathCheckpoint) <= agent.stoppingDistance)
+                    passedMidPathCheckpoint = true;
+                if (passedMidPathCheckpoint && agent.enabled)
                     agent.destination = target.position;
 
                 ProcessAnimation();

@@ -37,7 +37,7 @@ namespace Scripts.Enemies.Boars
             playerDeathManager = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerDeathManager>();
             cameraBehaviour = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraBehaviour>();
 
-            // Static events; this controller never unsubscribes from them in the code shown.
+            // Static events; OnDestroy unsubscribes from them.
             PlayerDeathManager.OnDeath += StopChasing;
             PlayerDeathManager.OnRespawn += ResetBoarPosition;
 
@@ -48,6 +48,12 @@ namespace Scripts.Enemies.Boars
             SetBoarBehaviourData();
             SetBoarTarget(playerMovementBehaviour.transform);
             InstantiateStampedeSound();
+        }
+
+        private void OnDestroy()
+        {
+            PlayerDeathManager.OnDeath -= StopChasing;
+            PlayerDeathManager.OnRespawn -= ResetBoarPosition;
         }
 
         private void InstantiateStampedeSound()
@@ -75,13 +81,11 @@ namespace Scripts.Enemies.Boars
             // Keeps the looping stampede sound at the first boar's position.
             stampedeAudioSource.transform.position = boars[0].transform.position;
 
-            // Checked every frame even when not chasing, so idle boars placed within attackRange
-            // of the player also kill them.
-            if (IsInAttackRange())
+            // Only a chasing stampede kills; the death stops the chase, so it kills once.
+            if (isChasing && IsInAttackRange())
             {
                 stampedeAudioSource.Stop();
-                // Restores the music captured in StartChasing; before any chase, previousAudioClip
-                // is null.
+                // Restores the music captured in StartChasing.
                 GameObject.FindGameObjectWithTag("MusicAudioManager").GetComponent<StaticAudioManager>().Trigger(this.previousAudioClip);
                 playerDeathManager.PlayerDies();
             }
@@ -208,8 +212,8 @@ namespace Scripts.Enemies.Boars
 
         Coroutine fadeOutStampedeCoroutine;
         /// <summary>
-        /// Guarded by isChasing, but the flag is never cleared here, so later calls still fade the
-        /// sound and stop the boars again.
+        /// Guarded by isChasing, which is cleared here, so later calls do nothing until the next
+        /// chase.
         /// </summary>
         public void StopChasing()
         {
@@ -229,6 +233,7 @@ namespace Scripts.Enemies.Boars
                 {
                     boar.StopChasing();
                 }
+                isChasing = false;
             }
         }
 

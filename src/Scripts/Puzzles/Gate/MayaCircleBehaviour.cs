@@ -100,14 +100,13 @@ namespace Scripts.Puzzles.Gate
             switch (rotationAxis)
             {
                 case Axis.X:
-                    // Integer division: 8 positions give 45 degrees per step, so position 3 is
-                    // 135; 7 positions give 51 per step.
-                    return startRotation * Quaternion.Euler(360 / circlePositions * position, 0, 0);
+                    // 8 positions give 45 degrees per step, so position 3 is 135.
+                    return startRotation * Quaternion.Euler(360f / circlePositions * position, 0, 0);
                 case Axis.Y:
-                    return startRotation * Quaternion.Euler(0, 360 / circlePositions * position, 0);
+                    return startRotation * Quaternion.Euler(0, 360f / circlePositions * position, 0);
                 case Axis.Z:
                 default:
-                    return startRotation * Quaternion.Euler(0, 0, 360 / circlePositions * position);
+                    return startRotation * Quaternion.Euler(0, 0, 360f / circlePositions * position);
             }
         }
 
@@ -124,6 +123,7 @@ namespace Scripts.Puzzles.Gate
                 transform.localRotation = Quaternion.Slerp(start, end, i);
                 yield return new WaitForFixedUpdate();
             }
+            transform.localRotation = end;
         }
 
         /// <summary>
