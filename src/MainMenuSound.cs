@@ -20,6 +20,13 @@ public class MainMenuSound : MonoBehaviour
         loopSound.PlayDelayed(startSound.clip.length);
     }
 
+    private void OnDestroy()
+    {
+        SceneLoader.OnSceneLoadStartedHandler -= SceneLoader_OnSceneLoadStartedHandler;
+        Scripts.UI.EndCredits.OnCreditsStartHandler -= EndCredits_OnCreditsStartHandler;
+        Scripts.UI.EndCredits.OnCreditsFinishedHandler -= EndCredits_OnCreditsFinishedHandler;
+    }
+
     private void EndCredits_OnCreditsFinishedHandler()
     {
         if (startSound != null)

@@ -27,6 +27,11 @@ public class SetButtonAsFirstSelected : MonoBehaviour
         PlayerDeathManager.OnDeath += SetButton;
     }
 
+    void OnDestroy()
+    {
+        PlayerDeathManager.OnDeath -= SetButton;
+    }
+
     public void SetButton()
     {
         if(button != null)

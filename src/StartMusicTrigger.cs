@@ -16,12 +16,12 @@ public class StartMusicTrigger : AudioClipTriggerable
             return;
         }
 
-        playerCollider.clip = triggerActivator;
         // A clip with the same name as the current one does not restart playback.
         if (currentPlayingClipName == triggerActivator.name)
         {
             return;
         }
+        playerCollider.clip = triggerActivator;
         playerCollider.Play();
         currentPlayingClipName = triggerActivator.name;
     }

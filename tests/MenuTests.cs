@@ -1,3 +1,4 @@
+using System.Reflection;
 using Scripts.Game;
 using Scripts.Game.Enums;
 using UnityEngine;
@@ -71,6 +72,13 @@ public class MenuTests
 		Assert.Single(Object.FindObjectsOfType<GameState>());
 		Assert.Same(first, GameState.Instance);
 		Assert.Equal(7, GameState.Instance.GetInt("key"));
+
+		// No object that an earlier load made and destroyed stays subscribed to the game's static events.
+		foreach (System.Type type in typeof(OthliStatistics).Assembly.GetTypes())
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (field.GetValue(null) is System.Delegate handlers)
+					foreach (System.Delegate handler in handlers.GetInvocationList())
+						Assert.True(!(handler.Target is Object target) || target, field.Name + ": " + handler.Method.Name);
 	}
 
 	[Fact]
@@ -116,5 +124,11 @@ public class MenuTests
 		Assert.True(playing.isPlaying);
 		Assert.Equal(1f, playing.volume);
 		Assert.False(canyon.isPlaying);
+
+		// The music trigger keeps playing when it is given a clip of the same name again.
+		StartMusicTrigger trigger = World.Get<StartMusicTrigger>("MUSICTRIGGER");
+		trigger.Trigger(chase);
+		trigger.Trigger(Assets.Clip("Chase", 60));
+		Assert.True(World.Get<AudioSource>("MUSICTRIGGER").isPlaying);
 	}
 }

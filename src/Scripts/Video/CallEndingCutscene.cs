@@ -23,7 +23,10 @@ namespace Scripts.Video
         {
             GameState.Instance.SetPlayerState(PlayerState.Disabled);
             cutsceneSnap.TransitionTo(1f);
+            // Removed first, so enabling again does not add a second handler.
+            videoPlayer.loopPointReached -= VideoPlayer_loopPointReached;
             videoPlayer.loopPointReached += VideoPlayer_loopPointReached;
+            EndCredits.OnCreditsFinishedHandler -= EndCredits_OnCreditsFinishedHandler;
             EndCredits.OnCreditsFinishedHandler += EndCredits_OnCreditsFinishedHandler;
         }
 
@@ -66,6 +69,11 @@ namespace Scripts.Video
         private void OnDisable()
         {
             
+        }
+
+        private void OnDestroy()
+        {
+            EndCredits.OnCreditsFinishedHandler -= EndCredits_OnCreditsFinishedHandler;
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Scripts.Video
         public VideoPlayer videoPlayer;
         [SerializeField] AudioMixerSnapshot startSnap;
         [SerializeField] AudioMixerSnapshot cutsceneSnap;
+        private bool videoStarted;
 
         /// <summary>
         /// Subscribes to scene loading and then hides itself at once; the handler turns the object
@@ -26,9 +27,10 @@ namespace Scripts.Video
 
         private void Update()
         {
-            // A player that has not started yet also reads as not playing, which ends the cutscene
-            // immediately.
-            if (!videoPlayer.isPlaying)
+            // A player that has not started yet also reads as not playing, so the cutscene ends
+            // only once the video has started and stopped again.
+            videoStarted |= videoPlayer.isPlaying;
+            if (videoStarted && !videoPlayer.isPlaying)
             {
                 // Runs every frame: the player stays disabled while the video plays and is
                 // released when it stops.
@@ -52,6 +54,7 @@ namespace Scripts.Video
         private void SceneLoader_OnSceneLoadFinishedHandler()
         {
             GameState.Instance.SetPlayerState(Scripts.Game.Enums.PlayerState.Disabled);
+            videoStarted = false;
             this.gameObject.SetActive(true);
         }
 
