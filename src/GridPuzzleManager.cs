@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Security.Cryptography.X509Certificates;
 using Scripts.Player;
 using Scripts.Player.Movement;
-using Unity.Collections;
 using UnityEngine;
 
 
