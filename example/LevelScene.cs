@@ -31,8 +31,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.Video;
 
-// Scene 1, the level. The player starts at the origin facing +z, inside the first checkpoint; the job
-// places lie about 20-40 units away: LEDGES north (+z), PUZZLE north-east, GATE east (+x), FLAMES
+// Scene 1, the level. The player starts at the origin facing +z, inside the first checkpoint; the
+// level's places lie about 20-40 units away: LEDGES north (+z), PUZZLE north-east, GATE east (+x), FLAMES
 // south-east, BOAR and COVER south, STAMPEDE south-west, WATER west (behind CheckPoint2), ENDTRIGGER
 // north-west.
 public static class LevelScene

@@ -8,7 +8,7 @@ public class BoulderPresurePlate : MonoBehaviour
 {
 	public bool boulderOnPressureplate;
 
-	public event Action<bool> OnBoulderPressurePlateTriggerdHandler;
+	public event Action<bool> OnBoulderPressurePlateTriggeredHandler;
 
 	void OnTriggerEnter(Collider other)
 	{
@@ -31,9 +31,9 @@ public class BoulderPresurePlate : MonoBehaviour
 	{
 		boulderOnPressureplate = state;
 
-		if (OnBoulderPressurePlateTriggerdHandler != null)
+		if (OnBoulderPressurePlateTriggeredHandler != null)
 		{
-			OnBoulderPressurePlateTriggerdHandler(state);
+			OnBoulderPressurePlateTriggeredHandler(state);
 		}
 	}
 }

@@ -13,7 +13,7 @@ public class CameraSnap : Triggerable {
     private Camera playerCamera;
     private Vector3 previewCameraStartPosition;
     private Quaternion previewCameraStartRotation;
-    private Coroutine snapIsActive;
+    private Coroutine snapCoroutine;
 
 
 
@@ -76,10 +76,10 @@ public class CameraSnap : Triggerable {
             // The first trigger also covers the glide in: 1 + 0.2 gives 1.2 seconds before the
             // glide back, and each later trigger adds 1.
             timeRemaining += timeToView + interoplateTime;
-            if(snapIsActive != null) {
-                StopCoroutine(snapIsActive);
+            if(snapCoroutine != null) {
+                StopCoroutine(snapCoroutine);
             }
-            snapIsActive = StartCoroutine(Snap());
+            snapCoroutine = StartCoroutine(Snap());
         } else {
             //Extend the time
             timeRemaining += timeToView;

@@ -22,8 +22,8 @@ using UnityEngine;
 		private bool rewinding;
 
 		//interactables
-		public delegate void OnBolderPuzzleExitOpen(bool state);
-		public event OnBolderPuzzleExitOpen OnBoulderPuzzleExitOpenHandler;
+		public delegate void OnBoulderPuzzleExitOpen(bool state);
+		public event OnBoulderPuzzleExitOpen OnBoulderPuzzleExitOpenHandler;
 		public bool exitOpen;
 		
 		public float historyRewindTime = 2;
@@ -44,7 +44,7 @@ using UnityEngine;
 			var boulderPresurePlates = GetComponentsInChildren<BoulderPresurePlate>();
 			foreach (var boulderPresurePlate in boulderPresurePlates)
 			{
-				boulderPresurePlate.OnBoulderPressurePlateTriggerdHandler += OnBolderPressurePlateTriggered;
+				boulderPresurePlate.OnBoulderPressurePlateTriggeredHandler += OnBoulderPressurePlateTriggered;
 			}
 			
 			for (int x = 0; x < textureMap.width; x++)
@@ -61,21 +61,21 @@ using UnityEngine;
 		/// The state argument is ignored. The exit counts as open only when every plate holds a
 		/// boulder.
 		/// </summary>
-		void OnBolderPressurePlateTriggered(bool state)
+		void OnBoulderPressurePlateTriggered(bool state)
 		{
 			var boulderPresurePlates = gameObject.GetComponentsInChildren<BoulderPresurePlate>();
 			foreach (var boulderPresurePlate in boulderPresurePlates)
 			{
 				if (!boulderPresurePlate.boulderOnPressureplate)
 				{
-					BolderPuzzleExitStateUpdated(false);
+					BoulderPuzzleExitStateUpdated(false);
 					return;
 				}
 			}
-			BolderPuzzleExitStateUpdated(true);
+			BoulderPuzzleExitStateUpdated(true);
 		}
 
-		void BolderPuzzleExitStateUpdated(bool state)
+		void BoulderPuzzleExitStateUpdated(bool state)
 		{
 			// The event fires only on a real change. exitOpen is stored even when nobody is
 			// subscribed.

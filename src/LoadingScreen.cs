@@ -52,11 +52,11 @@ public class LoadingScreen : MonoBehaviour
         loadingBar.fillAmount = 0;
     }
 
-    private void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)
+    private void SceneManager_sceneLoaded(Scene scene, LoadSceneMode mode)
     {
         // When that scene loads again, the menu is reshown and its start button is selected for
         // controller navigation.
-        if (arg0.path.Contains("0-0.0LoadinScreen"))
+        if (scene.path.Contains("0-0.0LoadinScreen"))
         {
             MainMenuUI.SetActive(true);
             FindObjectOfType<UnityEngine.EventSystems.EventSystem>().SetSelectedGameObject(MainMenuUI.GetComponent<SelectStartOnGameLoad>().startbutton);

@@ -7,35 +7,35 @@ public class StartMusicTrigger : AudioClipTriggerable
     private StaticAudioManager audioManager;
     private AudioSource audioSource;
 
-    public override void Trigger(AudioClip triggerActivator)
+    public override void Trigger(AudioClip clip)
     {
-        var playerCollider = GetComponent<AudioSource>();
-        if (!playerCollider)
+        var musicSource = GetComponent<AudioSource>();
+        if (!musicSource)
         {
             Debug.LogError("No audio source on music trigger");
             return;
         }
 
         // A clip with the same name as the current one does not restart playback.
-        if (currentPlayingClipName == triggerActivator.name)
+        if (currentPlayingClipName == clip.name)
         {
             return;
         }
-        playerCollider.clip = triggerActivator;
-        playerCollider.Play();
-        currentPlayingClipName = triggerActivator.name;
+        musicSource.clip = clip;
+        musicSource.Play();
+        currentPlayingClipName = clip.name;
     }
 
     /// <summary>
     /// fadeTime is not used; this overload always restarts playback.
     /// </summary>
-    public override void Trigger(AudioClip triggerActivator, float fadeTime)
+    public override void Trigger(AudioClip clip, float fadeTime)
     {
-        var playerCollider = GetComponent<AudioSource>();
-        if (playerCollider)
+        var musicSource = GetComponent<AudioSource>();
+        if (musicSource)
         {
-            playerCollider.clip = triggerActivator;
-            playerCollider.Play();
+            musicSource.clip = clip;
+            musicSource.Play();
         }
         else
         {

@@ -239,7 +239,7 @@ namespace Climbing
                     // expired; with plain autoClimb only the cooldown matters; otherwise the climb
                     // button is required. CanGrabLedge runs last so it is skipped when the input
                     // test fails, though it also refreshes the ledge hit points used below.
-                    if ( (autoClimbWithShift ? input.GetButton(run) && autoClimbCooldownTimer <= 0 : autoClimb ? true && autoClimbCooldownTimer <= 0 : input.GetButton(climb)) && CanGrabLedge())
+                    if ( (autoClimbWithShift ? input.GetButton(run) && autoClimbCooldownTimer <= 0 : autoClimb ? autoClimbCooldownTimer <= 0 : input.GetButton(climb)) && CanGrabLedge())
 					{
                         if (!canClimbWhileInAir && !movement.IsGrounded()) {
                             return;
@@ -425,7 +425,7 @@ namespace Climbing
 			MovementQueueHandler();
 		}
 
-		private bool STARTTHEFUCKWORKING = false;
+		private bool holdPelvis = false;
 
 		/// <summary>
 		/// Ends a climb: marks the action done, clears the animator climb flags, and stores the
@@ -433,32 +433,32 @@ namespace Climbing
 		/// </summary>
 		void STARTTHEFUCKWORKINGFIXSTART() {
 			actionDone = true;
-            STARTTHEFUCKWORKING = true;
+            holdPelvis = true;
 			animator.SetBool("IsHanging", false);
 			animator.SetBool("IsDirectClimbing", false);
 			animator.SetBool("PreventLandingAfterClimbing", true);
 			pelvisLocation = transform.Find ("pelvis").position;
-			StartCoroutine(STARTTHEFUCKWORKINGSTOPPER());
+			StartCoroutine(ReleasePelvisHold());
 		}
 
 		private Vector3 pelvisLocation;
 
 		void LateUpdate() {
-			if (STARTTHEFUCKWORKING) {
+			if (holdPelvis) {
 				// If the animated pelvis drifts more than 0.3 units from the stored point, the
 				// root is moved to 0.88 units below it so the body does not jump away at the end
 				// of the climb animation.
-				float r = Vector3.Distance (transform.Find ("pelvis").position, pelvisLocation);
-				if (r > 0.3f) {
+				float pelvisDrift = Vector3.Distance (transform.Find ("pelvis").position, pelvisLocation);
+				if (pelvisDrift > 0.3f) {
 					transform.position = pelvisLocation + (Vector3.down * 0.88f);
 				}
 			}
 		}
 
-		IEnumerator STARTTHEFUCKWORKINGSTOPPER() {
-			STARTTHEFUCKWORKING = true;
+		IEnumerator ReleasePelvisHold() {
+			holdPelvis = true;
 			yield return new WaitForSeconds (0.15f);
-			STARTTHEFUCKWORKING = false;
+			holdPelvis = false;
 			// DirectClimb disables the CharacterController, so it is turned back on here, after
 			// the short pelvis hold.
 			if (!GetComponent<CharacterController> ().enabled) {
@@ -725,7 +725,7 @@ namespace Climbing
 		{
 			// Creates a boxcas from the x axis
 			Vector3 boxHalfExtent = new Vector3(0.01f, (maxClimbHeight - minClimbHeight) / 2.0f, 0.01f);
-			Vector3 velocityMultiplier = transform.right * (playerWidth/2);
+			Vector3 halfPlayerWidth = transform.right * (playerWidth/2);
 			RaycastHit[] hits;
 			bool ledgeDetected = false;
 
@@ -733,7 +733,7 @@ namespace Climbing
 			Vector3 boxCenter = transform.position + new Vector3(0, maxClimbHeight - (maxClimbHeight - minClimbHeight) / 2, 0);
 
 			// Sets a cast from left
-			hits = Physics.BoxCastAll(boxCenter + -velocityMultiplier, boxHalfExtent, transform.forward, Quaternion.identity, ledgeDetectDistance);
+			hits = Physics.BoxCastAll(boxCenter + -halfPlayerWidth, boxHalfExtent, transform.forward, Quaternion.identity, ledgeDetectDistance);
 			// Each side keeps the first Ledge-tagged hit; when none is found the flag goes false
 			// but the previous hit point stays stored.
 			ledgeDetected = false;
@@ -752,7 +752,7 @@ namespace Climbing
 			ledgeLeft = ledgeDetected;
 
 			// Sets a cast from right
-			hits = Physics.BoxCastAll(boxCenter + velocityMultiplier, boxHalfExtent, transform.forward, Quaternion.identity, ledgeDetectDistance);
+			hits = Physics.BoxCastAll(boxCenter + halfPlayerWidth, boxHalfExtent, transform.forward, Quaternion.identity, ledgeDetectDistance);
 			ledgeDetected = false;
 			if (hits.Length > 0)
 			{
@@ -967,7 +967,7 @@ namespace Climbing
                 climbState = ClimbState.Idle;
             }
 
-			STARTTHEFUCKWORKING = false;
+			holdPelvis = false;
 			animator.SetBool ("IsHanging", false);
             animator.SetBool("IsDirectClimbing", false);
             animator.SetBool("PreventLandingAfterClimbing", false);

@@ -38,13 +38,13 @@ namespace Scripts.Game
             // Sets this to not be destroyed when reloading scene
             DontDestroyOnLoad(gameObject);
 
-            Intialize();
+            Initialize();
         }
 
         /// <summary>
-        /// Intialize the game state values
+        /// Initialize the game state values
         /// </summary>
-        private void Intialize()
+        private void Initialize()
         {
             if (stringValues == null)
             {

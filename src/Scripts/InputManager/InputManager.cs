@@ -110,8 +110,7 @@ namespace Scripts.InputManager
 		{
 			if (inputEnabled)
 			{
-				bool result = Input.GetButton(actions[0][(int)action]);
-				return result;
+				return Input.GetButton(actions[0][(int)action]);
 			}
 
 			return false;
@@ -121,8 +120,7 @@ namespace Scripts.InputManager
 		{
 			if (inputEnabled)
 			{
-				bool result = Input.GetButtonDown(actions[0][(int)action]);
-				return result;
+				return Input.GetButtonDown(actions[0][(int)action]);
 			}
 
 			return false;
@@ -132,8 +130,7 @@ namespace Scripts.InputManager
 		{
 			if (inputEnabled)
 			{
-				bool result = Input.GetButtonUp(actions[0][(int)action]);
-				return result;
+				return Input.GetButtonUp(actions[0][(int)action]);
 			}
 
 			return false;
@@ -150,9 +147,7 @@ namespace Scripts.InputManager
 
 				if (!inverseInputHorizontal && !inverseInputVertical)
 				{
-					float axis = Input.GetAxis(actions[0][(int)action]);
-
-					return axis;
+					return Input.GetAxis(actions[0][(int)action]);
 				}
 				else
 				{
@@ -160,45 +155,31 @@ namespace Scripts.InputManager
 					{
 						if (action == InputAction.Horizontal && inverseInputHorizontal && !disableInputHorizontal)
 						{
-							float axis = Input.GetAxis(actions[0][(int)InputAction.Horizontal]);
-							axis = axis * -1f;
-							return axis;
+							return Input.GetAxis(actions[0][(int)InputAction.Horizontal]) * -1f;
 						}
 
 						if (action == InputAction.Vertical && !inverseInputVertical && !disableInputVertical)
 						{
-							float axis =
-								Input.GetAxis(
-									actions[0][(int)InputAction.Vertical]);
-							return axis;
+							return Input.GetAxis(actions[0][(int)InputAction.Vertical]);
 						}
 
 						if (action == InputAction.Vertical && inverseInputVertical && !disableInputVertical)
 						{
-							float axis =
-								Input.GetAxis(
-									actions[0][(int)InputAction.Vertical]);
-							axis = axis * -1f;
-							return axis;
+							return Input.GetAxis(actions[0][(int)InputAction.Vertical]) * -1f;
 						}
 
 						if (action == InputAction.Horizontal && !inverseInputHorizontal && !disableInputHorizontal)
 						{
-							float axis = Input.GetAxis(actions[0][(int)InputAction.Horizontal]);
-							return axis;
+							return Input.GetAxis(actions[0][(int)InputAction.Horizontal]);
 						}
 
 						if (inverseInputHorizontal || inverseInputVertical)
 						{
-							float axis = Input.GetAxis(actions[0][(int)action]);
-							axis = axis * 1f;
-							return axis;
+							return Input.GetAxis(actions[0][(int)action]);
 						}
 						else if (!inverseInputHorizontal || !inverseInputVertical)
 						{
-							float axis = Input.GetAxis(actions[0][(int)action]);
-							axis = axis * 1f;
-							return axis;
+							return Input.GetAxis(actions[0][(int)action]);
 						}
 					}
 				}
@@ -218,41 +199,31 @@ namespace Scripts.InputManager
 
 				if (action == InputAction.Horizontal && inverseInputHorizontal && !disableInputHorizontal)
 				{
-					float axis = Input.GetAxisRaw(actions[0][(int)InputAction.Horizontal]);
-					axis = axis * -1f;
-					return axis;
+					return Input.GetAxisRaw(actions[0][(int)InputAction.Horizontal]) * -1f;
 				}
 
 				if (action == InputAction.Vertical && !inverseInputVertical && !disableInputVertical)
 				{
-					float axis = Input.GetAxisRaw(actions[0][(int)InputAction.Vertical]);
-					return axis;
+					return Input.GetAxisRaw(actions[0][(int)InputAction.Vertical]);
 				}
 
 				if (action == InputAction.Vertical && inverseInputVertical && !disableInputVertical)
 				{
-					float axis = Input.GetAxisRaw(actions[0][(int)InputAction.Vertical]);
-					axis = axis * -1f;
-					return axis;
+					return Input.GetAxisRaw(actions[0][(int)InputAction.Vertical]) * -1f;
 				}
 
 				if (action == InputAction.Horizontal && !inverseInputHorizontal && !disableInputHorizontal)
 				{
-					float axis = Input.GetAxisRaw(actions[0][(int)InputAction.Horizontal]);
-					return axis;
+					return Input.GetAxisRaw(actions[0][(int)InputAction.Horizontal]);
 				}
 
 				if (inverseInputHorizontal || inverseInputVertical)
 				{
-					float axis = Input.GetAxisRaw(actions[0][(int)action]);
-					axis = axis * 1f;
-					return axis;
+					return Input.GetAxisRaw(actions[0][(int)action]);
 				}
 				else if (!inverseInputHorizontal || !inverseInputVertical)
 				{
-					float axis = Input.GetAxisRaw(actions[0][(int)action]);
-					axis = axis * 1f;
-					return axis;
+					return Input.GetAxisRaw(actions[0][(int)action]);
 				}
 			}
 			return 0;

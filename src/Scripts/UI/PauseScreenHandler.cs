@@ -20,7 +20,7 @@ namespace Scripts.UI
 
         private void Start()
         {
-            input = InputManager.Abstract.Abstract_InputManager.instance;
+            input = Abstract_InputManager.instance;
 
             if (GameObject.FindGameObjectWithTag("EventSystem") != null)
             {
@@ -30,9 +30,9 @@ namespace Scripts.UI
             // keeps it across scene loads.
             if(eventSys == null)
             {
-                var ES = Instantiate(eventSystemPrefab);
-                DontDestroyOnLoad(ES);
-                eventSys = ES.GetComponent<EventSystem>();
+                var eventSystemObject = Instantiate(eventSystemPrefab);
+                DontDestroyOnLoad(eventSystemObject);
+                eventSys = eventSystemObject.GetComponent<EventSystem>();
             }
 
             pauseMenuUI = GameObject.FindGameObjectWithTag("PauseMenuUI");

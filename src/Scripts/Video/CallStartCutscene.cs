@@ -34,12 +34,12 @@ namespace Scripts.Video
             {
                 // Runs every frame: the player stays disabled while the video plays and is
                 // released when it stops.
-                GameState.Instance.SetPlayerState(Scripts.Game.Enums.PlayerState.Alive);
+                GameState.Instance.SetPlayerState(PlayerState.Alive);
                 startSnap.TransitionTo(1f);
                 this.gameObject.SetActive(false);
             } else
             {
-                GameState.Instance.SetPlayerState(Scripts.Game.Enums.PlayerState.Disabled);
+                GameState.Instance.SetPlayerState(PlayerState.Disabled);
                 cutsceneSnap.TransitionTo(1f);
             }
             
@@ -53,7 +53,7 @@ namespace Scripts.Video
 
         private void SceneLoader_OnSceneLoadFinishedHandler()
         {
-            GameState.Instance.SetPlayerState(Scripts.Game.Enums.PlayerState.Disabled);
+            GameState.Instance.SetPlayerState(PlayerState.Disabled);
             videoStarted = false;
             this.gameObject.SetActive(true);
         }
@@ -67,7 +67,7 @@ namespace Scripts.Video
 
         public void SkipCutscene()
         {
-            GameState.Instance.SetPlayerState(Scripts.Game.Enums.PlayerState.Alive);
+            GameState.Instance.SetPlayerState(PlayerState.Alive);
             startSnap.TransitionTo(1f);
             this.gameObject.SetActive(false);
         }

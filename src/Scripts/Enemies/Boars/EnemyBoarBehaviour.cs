@@ -194,8 +194,7 @@ namespace Scripts.Enemies.Boars
 
         private void ProcessAnimation()
         {
-            float vel = agent.velocity.magnitude;
-            animator.SetFloat("Vertical", vel);
+            animator.SetFloat("Vertical", agent.velocity.magnitude);
         }
 
         /// <summary>

@@ -129,8 +129,7 @@ namespace Scripts.Enemies.Boars
         {
             // Starts at infinity so any real distance replaces it; with no boars the result stays
             // infinite and the attack check is false.
-            float closestBoarDistance = 0f;
-            closestBoarDistance = float.PositiveInfinity;
+            float closestBoarDistance = float.PositiveInfinity;
            
             foreach (EnemyBoarBehaviour boar in boars)
             {
@@ -219,8 +218,6 @@ namespace Scripts.Enemies.Boars
         {
             if (isChasing)
             {
-                float rotationY = playerMovementBehaviour.transform.rotation.eulerAngles.y;
-           
                 if (fadeOutStampedeCoroutine != null)
                 {
                     StopCoroutine(fadeOutStampedeCoroutine);

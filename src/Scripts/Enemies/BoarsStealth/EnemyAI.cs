@@ -22,7 +22,7 @@ namespace Scripts.Enemies.BoarsStealth
         [HideInInspector] public AudioManager3D audioManager;
         [HideInInspector] public Stealth playerStealth;
         [HideInInspector] public NavMeshAgent agent;
-        private FSMStateID previousMovemementState;
+        private FSMStateID previousMovementState;
 
         private int waypointIndex;
 
@@ -241,11 +241,11 @@ namespace Scripts.Enemies.BoarsStealth
         {
             foreach (Transform waypoint in this.waypoints)
             {
-                NavMeshHit NavHit;
+                NavMeshHit navHit;
 
-                if (NavMesh.SamplePosition(waypoint.position, out NavHit, 2F, NavMesh.AllAreas))
+                if (NavMesh.SamplePosition(waypoint.position, out navHit, 2F, NavMesh.AllAreas))
                 {
-                    waypoint.position = NavHit.position;
+                    waypoint.position = navHit.position;
                 }
                 else
                 {
@@ -387,8 +387,8 @@ namespace Scripts.Enemies.BoarsStealth
         /// </summary>
         public void UpdateMovementSpeed()
         {
-            if (this.previousMovemementState != CurrentState.ID) {
-                this.previousMovemementState = CurrentState.ID;
+            if (this.previousMovementState != CurrentState.ID) {
+                this.previousMovementState = CurrentState.ID;
                 switch (CurrentState.ID)
                 {
                     case FSMStateID.None:

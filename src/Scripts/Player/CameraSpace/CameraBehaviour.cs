@@ -63,7 +63,7 @@ namespace Scripts.Player.CameraSpace
         private float currentY;
         private float minCameraX;
         private CameraBehaviour cbehaviour;
-        private GameObject orignalCamerapointer;
+        private GameObject originalCameraPointer;
 
         //Shaking
         private Vector3 shake = Vector3.zero;
@@ -82,25 +82,25 @@ namespace Scripts.Player.CameraSpace
             // transform and once by the absolute positions set each physics step.
             targetCamera.gameObject.transform.parent = null;
 
-            GameObject wainobj = GameObject.FindGameObjectWithTag("Player");
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
             // This expects a tagged Player with this exact child path. Without it, headPointer
             // stays null and FixedUpdate throws.
-            headPointer = wainobj.transform.Find("pelvis/HeadLocation/OffsetPoint");
+            headPointer = player.transform.Find("pelvis/HeadLocation/OffsetPoint");
 
             this.input = Abstract_InputManager.instance;
 
             //For a bette Object detection we need a pointer that saves the original Camerapositions.
-            orignalCamerapointer = new GameObject("Original Camera Pointer");
+            originalCameraPointer = new GameObject("Original Camera Pointer");
             // The pointer is parented like this object and survives scene loads until this behaviour
             // is destroyed. It is only used for its forward direction in GetBlockingOffset.
-            orignalCamerapointer.transform.parent = this.transform.parent;
-            DontDestroyOnLoad(orignalCamerapointer);
+            originalCameraPointer.transform.parent = this.transform.parent;
+            DontDestroyOnLoad(originalCameraPointer);
 
         }
 
         private void OnDestroy()
         {
-            Destroy(orignalCamerapointer);
+            Destroy(originalCameraPointer);
         }
 
         private void Update()
@@ -147,8 +147,8 @@ namespace Scripts.Player.CameraSpace
             Vector3 needsToBe = (headPointer.position) + rotWanted * rotatedOffset + shake;
 
             //Setting the original pointer to find the blocking objects
-            orignalCamerapointer.transform.position = headPointer.position + rotWanted * new Vector3(0, 0, -scroll);
-            orignalCamerapointer.transform.LookAt(headPointer.position);
+            originalCameraPointer.transform.position = headPointer.position + rotWanted * new Vector3(0, 0, -scroll);
+            originalCameraPointer.transform.LookAt(headPointer.position);
 
             //Setting the camera position
             targetCamera.transform.position = new Vector3(needsToBe.x, targetCamera.transform.position.y, needsToBe.z);
@@ -173,14 +173,14 @@ namespace Scripts.Player.CameraSpace
             // The casts run from the head toward the camera along the reverse of the unblocked
             // pointer's forward, and only as far as the current zoom, so anything behind the
             // camera is ignored.
-            if (Physics.Raycast(headPointer.position + rotWanted * new Vector3(0, 0, 0), -orignalCamerapointer.transform.forward, out RaycastHit hit1, scroll))
+            if (Physics.Raycast(headPointer.position + rotWanted * new Vector3(0, 0, 0), -originalCameraPointer.transform.forward, out RaycastHit hit1, scroll))
             {
 
                 // The camera only pulls in when the side rays at plus and minus detectionWidth are
                 // also blocked. An obstacle narrower than twice that width counts as see-through
                 // and the full zoom is kept.
-                if (Physics.Raycast(headPointer.position + rotWanted * new Vector3(detectionWidth, 0, 0), -orignalCamerapointer.transform.forward, scroll)
-                   && Physics.Raycast(headPointer.position + rotWanted * new Vector3(-detectionWidth, 0, 0), -orignalCamerapointer.transform.forward, scroll))
+                if (Physics.Raycast(headPointer.position + rotWanted * new Vector3(detectionWidth, 0, 0), -originalCameraPointer.transform.forward, scroll)
+                   && Physics.Raycast(headPointer.position + rotWanted * new Vector3(-detectionWidth, 0, 0), -originalCameraPointer.transform.forward, scroll))
                 {
 
                     // The hit distance is the new zoom. With the scroll at 10 and a wall 3 units

@@ -115,7 +115,6 @@ namespace Scripts.Puzzles.Gate
             var start = transform.localRotation;
             var end = CalculateStepRotation();
             
-            var t = Time.time;
             // Advances by fixedDeltaTime / movementTime per fixed update, so a turn lasts about
             // movementTime; 0.02 s steps over 0.5 s give 25 steps.
             for (float i = 0; i <= 1f; i += Time.fixedDeltaTime / movementTime)

@@ -144,13 +144,13 @@ namespace Scripts.Common.Interactable.Hud
         private void RotateTowardsCamera()
         {
             Vector3 cameraPos = cameraTransform.position;
-            Vector3 tempVec = cameraPos - textMesh.transform.position;
+            Vector3 toCamera = cameraPos - textMesh.transform.position;
             // Flattening the vector turns the text only around Y, so it stays upright. If the
             // camera is directly above or below, the flattened vector is zero.
-            tempVec.y = 0;
+            toCamera.y = 0;
             // Forward points away from the camera, the direction along which TextMeshPro text is
             // read.
-            Quaternion targetRotation = Quaternion.LookRotation(-tempVec, Vector3.up);
+            Quaternion targetRotation = Quaternion.LookRotation(-toCamera, Vector3.up);
 
             textMesh.transform.rotation = targetRotation;
         }
